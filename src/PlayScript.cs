@@ -257,6 +257,15 @@ public class PlayScript : MonoBehaviour {
 			if (StartRunFlag==true && FinalFlag == 1) {
 				RunStep = 10000;
 			}
+			// The time left falls with the time played and the penalties; at 0 the game is over.
+			if (StartRunFlag==true && FinalFlag == 0) {
+				ProgressCurrentTime = DefAllRunTime - CurrentRunTime - DecProgressTime;
+				ProgressBarVal = ProgressCurrentTime / DefAllRunTime;
+				if (ProgressCurrentTime <= 0) {
+					ProgressBarVal = 0;
+					RunStep = 20000;
+				}
+			}
 		}
 		// Input and the state machine stay paused until the initial 0.1 s delay, or the 0.1 s
 		// delay after a tap, runs out.
@@ -394,6 +403,7 @@ public class PlayScript : MonoBehaviour {
 		case 10400:
 			RunStep += 1;
 			CreateFinalDialog ();
+			ShowFinalScore (CurrentScore);
 			SetDialogBotton(true);
 			// This step runs only once because RunStep moves past 10400, so the play count and
 			// best time are written a single time per finish.
@@ -502,6 +512,11 @@ public class PlayScript : MonoBehaviour {
 		if( RecordTime >= 5 ) {
 			GUI.Label(new Rect(GuiLabelStartXY[6],GuiLabelStartXY[7],100,150),RecordScoreFormatted,smallFont);
 		}
+		UI_Script.UiTextLevelStr = LevelName;
+		UI_Script.UiTextTilesStr = CardAmount + "(" + enPairAmounmt + ")";
+		UI_Script.UiTextTimeStr = FinalTimeFormatted;
+		UI_Script.UiTextBestStr = RecordTime >= 5 ? RecordScoreFormatted : "";
+		UI_Script.ProgressBarVal = ProgressBarVal;
 	}
 		
 	void OnGUI()

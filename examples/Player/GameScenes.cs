@@ -94,7 +94,7 @@ public static class GameScenes
 
     static void BuildMainGame()
     {
-        new GameObject("Scripts", typeof(MakeCube));
+        new GameObject("Scripts", typeof(MakeCube), typeof(DrawLineScript));
         Camera cam = MainCamera(new Vector3(0, 6.2f, 0), new Vector3(90, 0, 0), 2.7f);
         PlayScript play = cam.gameObject.AddComponent<PlayScript>();
         play._camPlayer = cam;

@@ -334,6 +334,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material = new Material();
+        public bool enabled = true;
         public string sortingLayerName = "Default";
         public int sortingOrder;
         public Bounds bounds { get { return transform.BoundsOf(Vector3.one); } }
@@ -344,6 +345,14 @@ namespace UnityEngine
             r.material = new Material { name = material.name, color = material.color, mainTextureScale = material.mainTextureScale, mainTextureOffset = material.mainTextureOffset };
             return r;
         }
+    }
+
+    public class LineRenderer : Renderer
+    {
+        internal Vector3[] points = new Vector3[0];
+        public int positionCount { get { return points.Length; } set { System.Array.Resize(ref points, value); } }
+        public void SetPositions(Vector3[] positions) { System.Array.Copy(positions, points, points.Length); }
+        public Vector3 GetPosition(int index) { return points[index]; }
     }
 
     public class Collider : Component
