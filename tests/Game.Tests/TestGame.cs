@@ -57,4 +57,75 @@ public static class TestGame
     {
         return GameObject.Find(path) != null;
     }
+
+    public static T Get<T>(object target, string field)
+    {
+        return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+    }
+
+    public static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    public static MakeCube Cube { get { return GameObject.Find("Scripts").GetComponent<MakeCube>(); } }
+
+    /// <summary>From the level select into MainGame at that level (1-based), dealt and running.</summary>
+    public static void Play(int level, params string[] args)
+    {
+        ToLevelSelect(args);
+        Player.Tap("LevelOne:" + level);
+        Player.Wait(4);
+    }
+
+    /// <summary>The tile in that cell, by the name MakeCube gives it ("MJ:index:x:y").</summary>
+    public static GameObject Tile(int x, int y)
+    {
+        return Tiles().FirstOrDefault(g => Cell(g)[0] == x && Cell(g)[1] == y);
+    }
+
+    public static List<GameObject> Tiles()
+    {
+        return UnityEngine.SceneManagement.EnginePlayer.activeObjects.Where(g => g.name.StartsWith("MJ:")).ToList();
+    }
+
+    public static int[] Cell(GameObject tile)
+    {
+        string[] f = tile.name.Split(':');
+        return new[] { int.Parse(f[2]), int.Parse(f[3]) };
+    }
+
+    public static string Art(GameObject go)
+    {
+        return go.GetComponent<Renderer>().material.name;
+    }
+
+    /// <summary>Taps the first pair that MakeCube counted as takeable.</summary>
+    public static void TapCountedPair()
+    {
+        MakeCube cube = Cube;
+        GameObject a = Tile(Get<int>(cube, "enPairHitX1"), Get<int>(cube, "enPairHitY1"));
+        GameObject b = Tile(Get<int>(cube, "enPairHitX2"), Get<int>(cube, "enPairHitY2"));
+        Player.Tap(a.name);
+        Player.Wait(0.15f);
+        Player.Tap(b.name);
+        Player.Wait(0.6f);
+    }
+
+    public static void ClearBoard()
+    {
+        for (int guard = 0; PlayScript.CardAmount > 0 && guard < 300; guard++)
+        {
+            if (PlayScript.enPairAmounmt == 0) Player.Wait(0.5f);
+            else TapCountedPair();
+        }
+        Player.Wait(4);
+    }
+
+    /// <summary>Presses the GUI button drawn with that art in the last frame.</summary>
+    public static void Press(string art)
+    {
+        var item = UnityEngine.SceneManagement.EnginePlayer.lastDrawn.First(i => i.button && i.style.normal.background.name == art);
+        Player.Click(new Vector2(item.rect.x + item.rect.width / 2, Screen.height - item.rect.y - item.rect.height / 2));
+    }
 }
