@@ -114,8 +114,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
     }
 
     public static class Physics
@@ -132,7 +130,7 @@ namespace UnityEngine
                     if (c.enabled && Enter(ray, c.WorldBounds, out t) && t <= best)
                     {
                         best = t;
-                        hitInfo = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t };
+                        hitInfo = new RaycastHit { collider = c };
                     }
                 }
             return hitInfo.collider != null;

@@ -7,13 +7,12 @@ public class LevelSelectTests
     [Fact]
     public void FramesShowSavedRecordsAndLocksPastTheHighestUnlockedLevel()
     {
-        TestGame.Start();
-        PlayerPrefs.SetInt("RunMaxLevelC", 2);
-        PlayerPrefs.SetFloat("RecordTimeC1", 75.4f);
-        PlayerPrefs.SetInt("RecordCountC1", 3);
-        Player.Wait(1);
-        Player.Tap("pb_fun_a0");
-        Player.Wait(1);
+        TestGame.ToLevelSelect(() =>
+        {
+            PlayerPrefs.SetInt("RunMaxLevelC", 2);
+            PlayerPrefs.SetFloat("RecordTimeC1", 75.4f);
+            PlayerPrefs.SetInt("RecordCountC1", 3);
+        });
         Assert.Equal("2", TestGame.Text("LevelOne:2/Canvas/TextNo"));
         Assert.Equal("01:15", TestGame.Text("LevelOne:2/Canvas/TextScore"));
         Assert.Equal("(3)", TestGame.Text("LevelOne:2/Canvas/TextWins"));

@@ -103,12 +103,7 @@ public class PlayTests
     [Fact]
     public void NextAfterTheLastLevelOpensTheLevelSelect()
     {
-        TestGame.ToLevelSelect();
-        PlayerPrefs.SetInt("RunMaxLevelC", 199);
-        Player.Tap("level_home1(Clone)");
-        Player.Wait(1);
-        Player.Tap("pb_fun_a0");
-        Player.Wait(1);
+        TestGame.ToLevelSelect(() => PlayerPrefs.SetInt("RunMaxLevelC", 199));
         Player.Tap("level_left(Clone)");
         Player.Wait(0.5f);
         Player.Tap("LevelOne:20");

@@ -36,13 +36,7 @@ public class RuleTests
     [Fact]
     public void InAShiftLevelTheTilesAboveARemovedOneFallDown()
     {
-        TestGame.Start();
-        PlayerPrefs.SetInt("RunMaxLevelC", 10);
-        Player.Wait(1);
-        Player.Tap("pb_fun_a0");
-        Player.Wait(1);
-        Player.Tap("LevelOne:11");
-        Player.Wait(4);
+        TestGame.Play(11, () => PlayerPrefs.SetInt("RunMaxLevelC", 10));
         MakeCube cube = TestGame.Cube;
         int x1 = TestGame.Get<int>(cube, "enPairHitX1"), y1 = TestGame.Get<int>(cube, "enPairHitY1");
         GameObject above = TestGame.Tile(x1, y1 + 1);

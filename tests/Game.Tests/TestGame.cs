@@ -37,10 +37,12 @@ public static class TestGame
         return array == null ? value : array.Clone();
     }
 
-    /// <summary>From the first scene to the level select, as a user gets there.</summary>
-    public static void ToLevelSelect(params string[] args)
+    /// <summary>From the first scene to the level select, as a user gets there, with what was
+    /// saved before the start.</summary>
+    public static void ToLevelSelect(Action saved = null)
     {
-        Start(args);
+        Start();
+        if (saved != null) saved();
         Player.Wait(1);
         Player.Tap("pb_fun_a0");
         Player.Wait(1);
@@ -71,9 +73,9 @@ public static class TestGame
     public static MakeCube Cube { get { return GameObject.Find("Scripts").GetComponent<MakeCube>(); } }
 
     /// <summary>From the level select into MainGame at that level (1-based), dealt and running.</summary>
-    public static void Play(int level, params string[] args)
+    public static void Play(int level, Action saved = null)
     {
-        ToLevelSelect(args);
+        ToLevelSelect(saved);
         Player.Tap("LevelOne:" + level);
         Player.Wait(4);
     }
