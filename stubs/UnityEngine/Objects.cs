@@ -161,8 +161,7 @@ namespace UnityEngine
 
         internal virtual Component Clone()
         {
-            var c = (Component)MemberwiseClone();
-            return c;
+            return (Component)MemberwiseClone();
         }
 
         /// <summary>After a clone, references to objects of the cloned tree point into the copy.</summary>
