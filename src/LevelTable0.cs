@@ -1,5 +1,5 @@
 /// <summary>
-/// Layouts 0 to 24 of the even levels (level L uses layout L/2). Rows are split by '-', the first row is the bottom one; 'x' is empty, 's' blocked, '.' a tile; 'z' ends the layout.
+/// Layouts 0 to 24 of the even levels (level L uses layout L/2). Rows are split by '-', the first row is the bottom one; 'x' and 's' are cells with no tile (nothing makes a wall of 's', so a path crosses it as it crosses 'x'), '.' a tile; 'z' ends the layout.
 /// </summary>
 public class LevelTable0 {
 	public static string[] TabDef0 = {

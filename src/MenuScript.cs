@@ -335,7 +335,7 @@ public class MenuScript : MonoBehaviour {
 						// Only the static fields are reset; saved prefs are not changed here.
 						SelLevel = 0 ;
 						SelThemes = 0 ;
-						CurrentScore = 0 ;
+						PlayScript.CurrentScore = 0 ;
 						StartScript.BannerViewReloadFlag = true ;
 						Application.LoadLevel("LevelChanllenge");
 					break ;

@@ -76,7 +76,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void ClearingTheBoardOpensTheFinalDialogSavesTheRecordsAndNextOrAgainOpenTheRightLevel()
+    public void ClearingTheBoardOpensTheFinalDialogSavesTheRecordsAndHomeNextOrAgainOpenTheRightLevel()
     {
         TestGame.Play(1);
         TestGame.ClearBoard();
@@ -87,12 +87,22 @@ public class PlayTests
         float time = PlayerPrefs.GetFloat("RecordTimeC0");
         Assert.True(time > 2f && time < 60f);
 
+        TestGame.Press("myGUI_Home");
+        Player.Wait(1);
+        Assert.Equal("Menu", EnginePlayer.sceneName);
+        Player.Tap("pb_fun_a0");
+        Player.Wait(1);
+        Player.Tap("LevelOne:1");
+        Player.Wait(4);
+        TestGame.ClearBoard();
+        Assert.Equal("80", TestGame.Text("DialogFinal/RecordText2"));
+
         Player.Tap("DialogFinal/pb_again");
         Player.Wait(2);
         Assert.Equal(0, PlayScript.SelLevel0);
         Assert.False(TestGame.Active("DialogFinal"));
         TestGame.ClearBoard();
-        Assert.Equal(2, PlayerPrefs.GetInt("RecordCountC0"));
+        Assert.Equal(3, PlayerPrefs.GetInt("RecordCountC0"));
         Player.Tap("DialogFinal/pb_next");
         Player.Wait(2);
         Assert.Equal("MainGame", EnginePlayer.sceneName);
