@@ -34,7 +34,7 @@ public class LevelChallengeScript : MonoBehaviour {
 	private int SelPageMax = 0;
 	GUIStyle smallFont;
 	GUIStyle smallRedFont;
-	Quaternion quatAng;
+	Quaternion quatAng = Quaternion.identity;
 	float StepCount = 0;
 	int RunStep = 0;
 	float RecordTimeOne = 0;
@@ -181,9 +181,8 @@ public class LevelChallengeScript : MonoBehaviour {
 		childFrameObj[resX,resY].name = "LevelOne:"+(resLevel);
 		MyColor = new Vector4(0,0,0,0);
 		MyColor = childFrameObj[resX,resY].GetComponent<Renderer>().material.color;
-		// The alpha is set to 210 rather than a 0-1 value, and Unity colour channels are normally
-		// in the 0-1 range.
-		MyColor.w = 210.0F;
+		// Colour channels are in the 0-1 range, so an alpha of 210 out of 255 is 210/255.
+		MyColor.w = 210.0F/255.0F;
 		childFrameObj[resX,resY].GetComponent<Renderer>().material.color = MyColor;
 	}
 	//----------------------------------------------------
@@ -267,9 +266,7 @@ public class LevelChallengeScript : MonoBehaviour {
 		if(StartRunFlag){
 			foreach (Touch touch in Input.touches) {
 				if(touch.phase == TouchPhase.Began){ // タッチ開始
-					// Each began touch uses the position of touch 0, not the position of the touch
-					// being looped over.
-					Vector2 fingerPos = Input.GetTouch(0).position;
+					Vector2 fingerPos = touch.position;
 					TouchOneProc(fingerPos);
 				}
 			}
@@ -429,8 +426,8 @@ public class LevelChallengeScript : MonoBehaviour {
 		MenuLeftObj = Instantiate(prefab, pos, quatAng) as GameObject;
 		Vector4 MyColor = new Vector4(0,0,0,0);
 		MyColor = MenuLeftObj.GetComponent<Renderer>().material.color;
-		// MyColor.w is changed only on a local copy, so the material alpha stays the same.
 		MyColor.w = 0.7f;
+		MenuLeftObj.GetComponent<Renderer>().material.color = MyColor;
 
 		ax = CalePosX(2.75f);
 		pos = new Vector3(ax, ay, -2.90f);
@@ -439,6 +436,7 @@ public class LevelChallengeScript : MonoBehaviour {
 		MyColor = new Vector4(0,0,0,0);
 		MyColor = MenuRightObj.GetComponent<Renderer>().material.color;
 		MyColor.w = 0.7f;
+		MenuRightObj.GetComponent<Renderer>().material.color = MyColor;
 
 		quatAng.eulerAngles = new Vector3(0,0,0);
 		ay = CalePosY(-1.1f);
@@ -449,6 +447,7 @@ public class LevelChallengeScript : MonoBehaviour {
 		MyColor = new Vector4(0,0,0,0);
 		MyColor = MenuHomeObj.GetComponent<Renderer>().material.color;
 		MyColor.w = 0.6f;
+		MenuHomeObj.GetComponent<Renderer>().material.color = MyColor;
 	}
 	//----------------------------------------------------
 	float CalePosX(float x)

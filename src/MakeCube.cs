@@ -1354,7 +1354,7 @@ public class MakeCube : MonoBehaviour {
 					HideMaskCube0(0);
 					HideMaskCube1(0);
 					SeledCount=0;
-					BusyTime=0.1f;
+					if (BusyTime<0.1f) BusyTime=0.1f;
 					// Win
 					if (PlayScript.CardAmount==0) {
 						PlayScript.enPairAmounmt=0;
@@ -1922,7 +1922,7 @@ public class MakeCube : MonoBehaviour {
 		int loopy,offsetx;
 		int MaxYAmount=0;
 		offsetx=0;loopy=0;
-		res=LevelTable0.TabDef0[rel][0];
+		res=LevelTableS.TabDef0[rel][0];
 		if (res== 116) {
 			loopy=(LevelTableS.TabDef0[rel][1]-48)*100;
 			loopy+=(LevelTableS.TabDef0[rel][2]-48)*10;

@@ -240,8 +240,8 @@ public class StartScript : MonoBehaviour {
 		if (AdsWorkFlag == 99) {
 			return;
 		}
-			// If RequestInterstitial has never run, interstitial is still null here.
-			if (interstitial.IsLoaded()) {
+			// If RequestInterstitial has never run, interstitial is still null and not ready.
+			if (interstitial != null && interstitial.IsLoaded()) {
 				outputMessage = "Interstitial is ready.";
 				interstitial.Show();
 

@@ -56,7 +56,7 @@ public class UI_Script : MonoBehaviour
         UiTextLevelStr = string.Empty;		// レベル
         UiTextTilesStr = string.Empty;		// 残りタイル数
         UiTextTimeStr = string.Empty;		// 残り時間
-        UiTextTimeStr = string.Empty;		// 残り時間
+        UiTextBestStr = string.Empty;		// ベスト
 
         // オブジェクト
         UiTitleImageObject = GameObject.Find("/Canvas/TitleImage");		                // タイトルイメージ
@@ -202,7 +202,7 @@ public class UI_Script : MonoBehaviour
 
         // ProgressBarVal drives the x scale, so 0.5 halves the bar's drawn width and 0 collapses
         // it.
-        Vector3 scale = new Vector3(ProgressBarVal, 1, 1);
+        Vector3 scale = new Vector3(ProgressBarVal, ScaleRateX, 2);
         UiProgressBarObject.transform.localScale = scale;
 
     }

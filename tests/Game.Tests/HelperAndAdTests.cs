@@ -32,6 +32,11 @@ public class HelperAndAdTests
         PlayerPrefs.SetInt("AdsWorkFlag", 99);
         MenuPlayAndPick();
         Assert.Equal("HandleAdLoaded,HandleAdLoaded", AdLines());
+
+        TestGame.Start();
+        StartScript.InterstitialShowFlag = true;
+        Player.Wait(0.1f);
+        Assert.Contains("Interstitial is not ready yet.", TestGame.Output.ToString());
     }
 
     [Fact]

@@ -21,5 +21,12 @@ public class LayoutTests
             Assert.Equal(tiles, PlayScript.CardAmount);
             Assert.True(PlayScript.enPairAmounmt > 0, "level " + level);
         }
+
+        // A header on a special layout is skipped: level 2 keeps its 14 tiles.
+        LevelTableS.TabDef0[1] = "t001-" + LevelTableS.TabDef0[1];
+        MenuScript.SelLevel = 1;
+        EnginePlayer.LoadScene("MainGame");
+        Player.Wait(0.4f);
+        Assert.Equal(14, PlayScript.CardAmount);
     }
 }

@@ -135,6 +135,7 @@ public class PlayTests
         Player.Wait(3);
         float share = GameObject.Find("Canvas/ProgressBar").transform.localScale.x;
         Assert.True(share > 0f && share < 1f);
+        Assert.Equal(GameObject.Find("Canvas/ProgressBarBack").transform.localScale.y, GameObject.Find("Canvas/ProgressBar").transform.localScale.y);
         Assert.False(TestGame.Active("DialogGameOver"));
         Player.Wait(3);
         Assert.True(TestGame.Active("DialogGameOver/pb_again"));
