@@ -396,8 +396,7 @@ public class MakeCube : MonoBehaviour {
 			// to 0 (destroyed). The Time field is the duration of the current step.
 			if (childCubeObjRemoveTime[loop]>0) {
 				if (childCubeObjRemoveType[loop]==2) {
-					float RTREmoveMoveSpeed=20;
-					float movespeed = RTREmoveMoveSpeed * Time.deltaTime;
+					float movespeed = 20 * Time.deltaTime;
 					childCubeObject[loop].transform.position = Vector3.MoveTowards(childCubeObject[loop].transform.position ,childCubeObjRemovePos[loop] ,movespeed);
 					
 				}
@@ -429,8 +428,7 @@ public class MakeCube : MonoBehaviour {
 			if (childCubeObjRotateTime[loop] > 0) {
 				childCubeObjRotateTime[loop] -=Time.deltaTime;
 				if (childCubeObjRotateTime[loop] <= 0) {
-					Vector3 RTrtoVct=new Vector3(270,180,0);
-					childCubeObject[loop].transform.eulerAngles=RTrtoVct;
+					childCubeObject[loop].transform.eulerAngles=new Vector3(270,180,0);
 					PlayScript.ReadyRunFlag=true;
 				} else {
 					if ((childCubeObject[loop].transform.eulerAngles.x > 270) || (childCubeObject[loop].transform.eulerAngles.x < 91)) {
@@ -438,8 +436,7 @@ public class MakeCube : MonoBehaviour {
 						AllObjRotateTime=0.45f;
 					} else {
 						childCubeObjRotateTime[loop]=-1;
-						Vector3 RTrtoVct=new Vector3(270,180,0);
-						childCubeObject[loop].transform.eulerAngles=RTrtoVct;
+						childCubeObject[loop].transform.eulerAngles=new Vector3(270,180,0);
 					}
 				}
 			}
@@ -489,16 +486,13 @@ public class MakeCube : MonoBehaviour {
 					}
 					break;
 				case 1:
-					float RTREmoveMoveSpeed=0.5f;
-					float movespeed = RTREmoveMoveSpeed * Time.deltaTime;
+					float movespeed = 0.5f * Time.deltaTime;
 					ExtObject[loop].transform.position = Vector3.MoveTowards(ExtObject[loop].transform.position ,ExtObjectNewPos[loop] ,movespeed);
 					
 					if (ExtObjectTime[loop] <0.4f) {
-						Vector4 RTRVector;
-						RTRVector= new Vector4(0,0,0,0);
-						RTRVector=(Vector4)ExtObject[loop].GetComponent<Renderer>().material.color;
-						RTRVector.w -=0.03f;
-						ExtObject[loop].GetComponent<Renderer>().material.color=(Color)RTRVector;
+						Vector4 MyColor=ExtObject[loop].GetComponent<Renderer>().material.color;
+						MyColor.w -=0.03f;
+						ExtObject[loop].GetComponent<Renderer>().material.color=MyColor;
 					} 
 					if (ExtObjectTime[loop] <=0) {
 						ExtObjectExist[loop]=false;
@@ -517,36 +511,32 @@ public class MakeCube : MonoBehaviour {
 				Ext1ObjectTime[loop]-=Time.deltaTime;
 				switch (Ext1ObjectStep[loop]) {
 				case 0:
-					float RTREmoveMoveSpeed=2f;
-					float movespeed = RTREmoveMoveSpeed * Time.deltaTime;
+					float movespeed = 2f * Time.deltaTime;
 					Ext1Object[loop].transform.position = Vector3.MoveTowards(Ext1Object[loop].transform.position ,Ext1ObjectNewPos[loop] ,movespeed);
 					Ext1Object[loop].transform.Rotate(-Vector3.forward, Time.deltaTime*450f, Space.World);
-					Vector3 RTRtoVct;
-					Vector3 RTRtoScale;
-					RTRtoScale=Ext1Object[loop].transform.localScale;
-					RTRtoScale +=new Vector3(0.0002f,0.0002f,0.0002f);
-					Ext1Object[loop].transform.localScale=RTRtoScale;
-					RTRtoVct=Ext1Object[loop].transform.position;
+					Vector3 toVct;
+					Vector3 toScale;
+					toScale=Ext1Object[loop].transform.localScale;
+					toScale +=new Vector3(0.0002f,0.0002f,0.0002f);
+					Ext1Object[loop].transform.localScale=toScale;
+					toVct=Ext1Object[loop].transform.position;
 					// The first phase ends on timeout or on reaching the target x. The next target
 					// is the current point raised by 1 on z.
-					if (Ext1ObjectTime[loop] <=0 ||RTRtoVct.x==Ext1ObjectNewPos[loop].x) {
-						RTRtoVct=Ext1Object[loop].transform.position;
-						RTRtoVct.z ++;
-						Ext1ObjectNewPos[loop]=RTRtoVct;
+					if (Ext1ObjectTime[loop] <=0 ||toVct.x==Ext1ObjectNewPos[loop].x) {
+						toVct=Ext1Object[loop].transform.position;
+						toVct.z ++;
+						Ext1ObjectNewPos[loop]=toVct;
 						Ext1ObjectStep[loop]++;
 						Ext1ObjectTime[loop]=0.5f;
 					} 
 					break;
 				case 1:
-					RTREmoveMoveSpeed=0.5f;
-					movespeed = RTREmoveMoveSpeed * Time.deltaTime;
+					movespeed = 0.5f * Time.deltaTime;
 					Ext1Object[loop].transform.position = Vector3.MoveTowards(Ext1Object[loop].transform.position ,Ext1ObjectNewPos[loop] ,movespeed);
 					Ext1Object[loop].transform.Rotate(-Vector3.forward, Time.deltaTime*450f, Space.World);
-					Vector4 RTRVector;
-					RTRVector= new Vector4(0,0,0,0);
-					RTRVector=(Vector4)Ext1Object[loop].GetComponent<Renderer>().material.color;
-					RTRVector.w -=0.03f;
-					Ext1Object[loop].GetComponent<Renderer>().material.color=(Color)RTRVector;
+					Vector4 MyColor=Ext1Object[loop].GetComponent<Renderer>().material.color;
+					MyColor.w -=0.03f;
+					Ext1Object[loop].GetComponent<Renderer>().material.color=MyColor;
 					if (Ext1ObjectTime[loop] <=0) {
 						Ext1ObjectExist[loop]=false;
 						Destroy(Ext1Object[loop]);
@@ -1273,7 +1263,7 @@ public class MakeCube : MonoBehaviour {
 		if (RepTime>0) return;
 		if (ShowHintTime>0.1f) ShowHintTime=0.05f;
 		
-		int RTRbMove;
+		int NewSelFlag;
 		GameObject toGameObject=GameObject.Find(str);
 		Vector3 locp=toGameObject.transform.position;
 		Vector3 tToVct=toGameObject.transform.eulerAngles;
@@ -1285,7 +1275,7 @@ public class MakeCube : MonoBehaviour {
 		GetTouchedIndexXY(str);
 		// Tiles whose parsed Y is outside the grid cannot be selected.
 		if (TouchLocYR>=DefMaxY) return;
-		RTRbMove=0;
+		NewSelFlag=0;
 		if (SeledCount==1) {
 			if (SeledName0==str) {
 				return;
@@ -1293,7 +1283,7 @@ public class MakeCube : MonoBehaviour {
 			TouchLocX1=TouchLocXR;
 			TouchLocY1=TouchLocYR;
 			if (childCubeObjType[TouchLocX0,TouchLocY0]!=childCubeObjType[TouchLocX1,TouchLocY1]) {
-				RTRbMove=1;
+				NewSelFlag=1;
 				PlayScript.DecProgressTime+=5;
 				ClearCurrClickCount();
 				CurrClickTime=0;
@@ -1372,12 +1362,12 @@ public class MakeCube : MonoBehaviour {
 					ClearCurrClickCount();
 					CurrClickTime=0;
 					Debug.Log ("PlayScript.DecProgressTime2 "+PlayScript.DecProgressTime);
-					RTRbMove=1;
+					NewSelFlag=1;
 				}
 			}
 		}
-		if (SeledCount==0)  RTRbMove=1;
-		if (RTRbMove==1) {	// 选取
+		if (SeledCount==0)  NewSelFlag=1;
+		if (NewSelFlag==1) {	// 选取
 			TouchLocX0=TouchLocXR;
 			TouchLocY0=TouchLocYR;
 			SeledName0=str;
@@ -1424,37 +1414,37 @@ public class MakeCube : MonoBehaviour {
 	/// that name format must be made here too.
 	/// </summary>
 	void GetTouchedIndexXY(string str) {
-		string RTRStr;
+		string part;
 		int idx1=str.IndexOf(':',0);
 		int idx0=str.IndexOf(':',idx1+1);
 		int idx2=str.IndexOf(':',idx0+1);
 		
-		RTRStr=str.Substring(0,idx1);
+		part=str.Substring(0,idx1);
 		// This replaces the previous Substring, so the prefix is discarded. Only the index, x and
 		// y are parsed.
-		RTRStr=str.Substring(idx1+1);
-		int ThingsLeave=RTRStr[0]-'0';
-		if (RTRStr[1]>='0' && RTRStr[1]<='9') {
-			ThingsLeave=ThingsLeave*10+(RTRStr[1]-'0');
+		part=str.Substring(idx1+1);
+		int index=part[0]-'0';
+		if (part[1]>='0' && part[1]<='9') {
+			index=index*10+(part[1]-'0');
 		}
-		if (RTRStr[2]>='0' && RTRStr[2]<='9') {
-			ThingsLeave=ThingsLeave*10+(RTRStr[2]-'0');
+		if (part[2]>='0' && part[2]<='9') {
+			index=index*10+(part[2]-'0');
 		}
-		RTRStr=str.Substring(idx0+1);
-		int RTRoffsetx=RTRStr[0]-'0';
-		if (RTRStr[1]>='0' && RTRStr[1]<='9') {
-			RTRoffsetx=RTRoffsetx*10+(RTRStr[1]-'0');
+		part=str.Substring(idx0+1);
+		int locx=part[0]-'0';
+		if (part[1]>='0' && part[1]<='9') {
+			locx=locx*10+(part[1]-'0');
 		}
-		RTRStr=str.Substring(idx2+1);
-		int RTRoffsety=RTRStr[0]-'0';
+		part=str.Substring(idx2+1);
+		int locy=part[0]-'0';
 		// Y is the last field, so its string may be one character long. It is the only field whose
 		// length is checked.
-		if (RTRStr.Length >1 &&RTRStr[1]>='0' && RTRStr[1]<='9') {
-			RTRoffsety=RTRoffsety*10+(RTRStr[1]-'0');
+		if (part.Length >1 &&part[1]>='0' && part[1]<='9') {
+			locy=locy*10+(part[1]-'0');
 		}
 
-		TouchLocXR=RTRoffsetx;
-		TouchLocYR=RTRoffsety;
+		TouchLocXR=locx;
+		TouchLocYR=locy;
 	}
 	void AddExtScore(int rex ,int rey ,int count,float ret,float retime,bool ShowFlag) {
 	}
@@ -1522,27 +1512,27 @@ public class MakeCube : MonoBehaviour {
 		// earlier third-leg attempt.
 		ClearLocChkTab(3);
 		if ((y1<y2)) {
-			bool RTRres=true;
+			bool found=true;
 			for (int loop=y1;loop<=(y2);loop++) {
 				LocChkTab[x1,loop]|=256;
 				if (childCubeObjIdx[x1,loop]>0) {
-					RTRres=false;
+					found=false;
 					break;
 				}
 			}
-			if (RTRres) CaleTrackPoint(y2,x2 ,y1,x1);
-			return RTRres;
+			if (found) CaleTrackPoint(y2,x2 ,y1,x1);
+			return found;
 		} else {
-			bool RTRres=true;
+			bool found=true;
 			for (int loop=y2;loop<=(y1);loop++) {
 				LocChkTab[x1,loop]|=512;
 				if (childCubeObjIdx[x1,loop]>0) {
-					RTRres=false;
+					found=false;
 					break;
 				}
 			}
-			if (RTRres) CaleTrackPoint(y2,x2 ,y1,x1);
-			return RTRres;
+			if (found) CaleTrackPoint(y2,x2 ,y1,x1);
+			return found;
 		}
 	}
 	/// <summary>
@@ -1551,27 +1541,27 @@ public class MakeCube : MonoBehaviour {
 	bool CheckSamedLineY(int y2,int x2 ,int y1,int x1 ) {
 		ClearLocChkTab(3);
 		if ((x1<x2)) {
-			bool RTRres=true;
+			bool found=true;
 			for (int loop=x1;loop<=(x2);loop++) {
 				LocChkTab[loop,y1]|=768;
 				if (childCubeObjIdx[loop,y1]>0) {
-					RTRres=false;
+					found=false;
 					break;
 				}
 			}
-			if (RTRres) CaleTrackPoint(y2,x2 ,y1,x1);
-			return RTRres;
+			if (found) CaleTrackPoint(y2,x2 ,y1,x1);
+			return found;
 		} else {
-			bool RTRres=true;
+			bool found=true;
 			for (int loop=x2;loop<=(x1);loop++) {
 				LocChkTab[loop,y1]|=1024;
 				if (childCubeObjIdx[loop,y1]>0) {
-					RTRres=false;
+					found=false;
 					break;
 				}
 			}
-			if (RTRres) CaleTrackPoint(y2,x2 ,y1,x1);
-			return RTRres;
+			if (found) CaleTrackPoint(y2,x2 ,y1,x1);
+			return found;
 		}
 	}
 	/// <summary>
@@ -1584,37 +1574,37 @@ public class MakeCube : MonoBehaviour {
 		// direction. This way marks from one direction do not leak into the next.
 		ClearLocChkTab(2);
 		int loop;
-		bool RTRres;
+		bool found;
 		for (loop=sel2X+1;loop<=DefMaxX;loop++) {
 			if (childCubeObjIdx[loop,sel2Y]>0) break;
 			LocChkTab[loop,sel2Y ]|=16;
 			if (loop !=x1) continue;
-			RTRres=CheckSamedLineX(sel2Y,loop,y1,x1);
-			if (RTRres) return true;
+			found=CheckSamedLineX(sel2Y,loop,y1,x1);
+			if (found) return true;
 		}
 		ClearLocChkTab(2);
 		for (loop=sel2X-1;loop>=0;loop--) {
 			if (childCubeObjIdx[loop,sel2Y]>0) break;
 			LocChkTab[loop,sel2Y ]|=32;
 			if (loop !=x1) continue;
-			RTRres=CheckSamedLineX(sel2Y,loop,y1,x1);
-			if (RTRres) return true;
+			found=CheckSamedLineX(sel2Y,loop,y1,x1);
+			if (found) return true;
 		}
 		ClearLocChkTab(2);
 		for (loop=sel2Y+1;loop<=DefMaxY;loop++) {
 			if (childCubeObjIdx[sel2X,loop]>0) break;
 			LocChkTab[sel2X,loop ]|=48;
 			if (loop !=y1) continue;
-			RTRres=CheckSamedLineY(loop,sel2X,y1,x1);
-			if (RTRres) return true;
+			found=CheckSamedLineY(loop,sel2X,y1,x1);
+			if (found) return true;
 		}
 		ClearLocChkTab(2);
 		for (loop=sel2Y-1;loop>=0;loop--) {
 			if (childCubeObjIdx[sel2X,loop]>0) break;
 			LocChkTab[sel2X,loop ]|=64;
 			if (loop !=y1) continue;
-			RTRres=CheckSamedLineY(loop,sel2X,y1,x1);
-			if (RTRres) return true;
+			found=CheckSamedLineY(loop,sel2X,y1,x1);
+			if (found) return true;
 		}
 		return false;
 	}
@@ -1626,7 +1616,7 @@ public class MakeCube : MonoBehaviour {
 	/// </summary>
 	int CaleMatch(int sel2Y,int sel2X,int sel1Y,int sel1X) {
 		int loop;
-		bool RTRres;
+		bool found;
 		int res=Mathf.Abs(sel2Y - sel1Y);
 		res+=Mathf.Abs(sel2X - sel1X);
 		// A result of 0 here tells DrawLine to join the two selections directly. CaleTrackPoint
@@ -1645,32 +1635,32 @@ public class MakeCube : MonoBehaviour {
 			LocChkTab[loop,sel1Y ]=1;
 			// Each empty cell on the first leg is tried as the first corner. CheckCard2Line then
 			// looks for a second leg from tile 2 that meets this corner's row or column.
-			RTRres=CheckCard2Line(sel2Y,sel2X,sel1Y,loop);
-			if (RTRres) return 1;
+			found=CheckCard2Line(sel2Y,sel2X,sel1Y,loop);
+			if (found) return 1;
 		}
 		ClearLocChkTab(1);
 		for (loop=sel1X-1;loop>=0;loop--) {
 			if ((loop==sel2X) && (sel1Y ==sel2Y)) return 1;
 			if (childCubeObjIdx[loop,sel1Y ]>0) break;
 			LocChkTab[loop,sel1Y ]=2;
-			RTRres=CheckCard2Line(sel2Y,sel2X,sel1Y,loop);
-			if (RTRres) return 1;
+			found=CheckCard2Line(sel2Y,sel2X,sel1Y,loop);
+			if (found) return 1;
 		}
 		ClearLocChkTab(1);
 		for (loop=sel1Y+1;loop<=DefMaxY;loop++) {
 			if ((loop==sel2Y) && (sel1X ==sel2X)) return 1;
 			if (childCubeObjIdx[sel1X ,loop]>0) break;
 			LocChkTab[sel1X ,loop]=3;
-			RTRres=CheckCard2Line(sel2Y,sel2X,loop,sel1X);
-			if (RTRres) return 1;
+			found=CheckCard2Line(sel2Y,sel2X,loop,sel1X);
+			if (found) return 1;
 		}
 		ClearLocChkTab(1);
 		for (loop=sel1Y-1;loop>=0;loop--) {
 			if ((loop==sel2Y) && (sel1X ==sel2X)) return 1;
 			if (childCubeObjIdx[sel1X ,loop]>0) break;
 			LocChkTab[sel1X ,loop]=4;
-			RTRres=CheckCard2Line(sel2Y,sel2X,loop,sel1X);
-			if (RTRres) return 1;
+			found=CheckCard2Line(sel2Y,sel2X,loop,sel1X);
+			if (found) return 1;
 		}
 		return 0;
 	}
