@@ -735,11 +735,11 @@ public class MakeCube : MonoBehaviour {
 		Vector3 locp;
 		Object CubeObj=null;
 		int DefPointY=(DefMaxY)/2;
-		offsetx=CaleLocPointY(rey);
+		offsety=CaleLocPointY(rey);
 		offsetz=-0.188f *page;
-		offsetx=CaleLocPointY(6);
+		offsety=CaleLocPointY(6);
 		offsetz=0;
-		offsety=CaleLocPointX(6);
+		offsetx=CaleLocPointX(6);
 		int code=TabDefBuf[count];
 		string path =string.Empty;
 		for (int loop=0;loop<MaxCardStyle;loop++) {
@@ -751,7 +751,7 @@ public class MakeCube : MonoBehaviour {
 
 		// Every tile is spawned at one spot and placed later, when RandomStartup(true) snaps it to
 		// its cell.
-		locp=new Vector3(offsety,offsetz,offsetx);
+		locp=new Vector3(offsetx,offsetz,offsety);
 		CubeObj=Resources.Load("FruitBox/"+path);
 		quatAng.eulerAngles=new Vector3(90,180,0);
 		childCubeObject [count+1]=(GameObject)Instantiate(CubeObj,locp,quatAng);
@@ -767,11 +767,11 @@ public class MakeCube : MonoBehaviour {
 		int offsetz;
 		Vector3 locp;
 		Object CubeObj=null;
-		offsetx=CaleLocPointY(rey);
+		offsety=CaleLocPointY(rey);
 		offsetz=0;
-		offsety=CaleLocPointX(rex);
+		offsetx=CaleLocPointX(rex);
 		string path ="MjboxSpace";
-		locp=new Vector3(offsety,offsetz,offsetx);
+		locp=new Vector3(offsetx,offsetz,offsety);
 		CubeObj=Resources.Load("MjBox/"+path);
 		quatAng.eulerAngles=new Vector3(90,180,0);
 		childWallObj [childWallObjMax]=(GameObject)Instantiate(CubeObj,locp,quatAng);
@@ -791,12 +791,12 @@ public class MakeCube : MonoBehaviour {
 		float offsetz;
 		Vector3 locp;
 		Object CubeObj=null;
-		offsetx=CaleLocPointY(rey);
+		offsety=CaleLocPointY(rey);
 		offsetz=-0.05f;
-		offsety=CaleLocPointX(rex);
+		offsetx=CaleLocPointX(rex);
 		string path ="Playing/grid1";
 		string path1 ="Playing/grid2";
-		locp=new Vector3(offsety,offsetz,offsetx);
+		locp=new Vector3(offsetx,offsetz,offsety);
 		if ((((rey&1)==0) &&((rex &1)!=0))) {CubeObj=Resources.Load(path);}
 		if ((((rey&1)==0) &&((rex &1)==0))) {CubeObj=Resources.Load(path1);}
 		if ((((rey&1)!=0) &&((rex &1)!=0))) {CubeObj=Resources.Load(path1);}
@@ -816,18 +816,18 @@ public class MakeCube : MonoBehaviour {
 		float offsety;
 		Vector3 locp;
 		Object CubeObj=null;
-		offsety=CaleLocPointX(0);
-		offsetx=CaleLocPointY(0);
-		locp=new Vector3(offsety,-MasterStepZ,offsetx);
+		offsetx=CaleLocPointX(0);
+		offsety=CaleLocPointY(0);
+		locp=new Vector3(offsetx,-MasterStepZ,offsety);
 		CubeObj=Resources.Load("MjBox/MjboxMask");
 		quatAng.eulerAngles=new Vector3(-90,180,0);
 		childCubeMask0 =(GameObject)Instantiate(CubeObj,locp,quatAng);
 		quatAng.eulerAngles=new Vector3(0,0,0);
 		childCubeMask0.name="MJMask0";
 		childCubeMask0.SetActive(false);
-		offsety=CaleLocPointX(0);
-		offsetx=CaleLocPointY(1);
-		locp=new Vector3(offsety,-MasterStepZ,offsetx);
+		offsetx=CaleLocPointX(0);
+		offsety=CaleLocPointY(1);
+		locp=new Vector3(offsetx,-MasterStepZ,offsety);
 		quatAng.eulerAngles=new Vector3(-90,180,0);
 		childCubeMask1 =(GameObject)Instantiate(CubeObj,locp,quatAng);
 		quatAng.eulerAngles=new Vector3(0,0,0);
@@ -909,13 +909,13 @@ public class MakeCube : MonoBehaviour {
 			float offsetx;
 			float offsety;
 			int offsetz;
-			offsetx=CaleLocPointY(loopy);
+			offsety=CaleLocPointY(loopy);
 			offsetz=0;
 			for (loopx=0;loopx<DefMaxX;loopx++) {
-				offsety=CaleLocPointX(loopx);
+				offsetx=CaleLocPointX(loopx);
 				if (childCubeObjIdx[loopx,loopy]<=0) continue;
 				if (childCubeObjType[loopx,loopy]<=0) continue;
-				Vector3 locp=new Vector3(offsety,offsetz,offsetx);
+				Vector3 locp=new Vector3(offsetx,offsetz,offsety);
 				childCubeObjNewPos[loopx,loopy]=locp;
 				wrapCount=childCubeObjIdx[loopx,loopy];
 				// The distance is stored so that MoveRandom can scale speed by it. Every tile then
@@ -978,7 +978,7 @@ public class MakeCube : MonoBehaviour {
 	void StartShiftDown(int locx,int locy) {
 		int loopy;
 		int SMi=0;
-		int DefLocY=0;
+		int ItemIdx=0;
 		int i;
 		int toy;
 		int[] TabLocY=new int[30];
@@ -998,10 +998,10 @@ public class MakeCube : MonoBehaviour {
 		locy=locy+1;
 
 		SMi=0;
-		DefLocY=-1;
+		ItemIdx=-1;
 		for (loopy=locy;loopy< DefMaxY;loopy++) {
-			DefLocY=childCubeObjIdx[locx,loopy];
-			if (DefLocY<=0) continue;
+			ItemIdx=childCubeObjIdx[locx,loopy];
+			if (ItemIdx<=0) continue;
 			if (childCubeObjType[locx,loopy]<=0) continue;
 			Debug.Log("idxy="+locx+" "+loopy);
 			TabLocSelY[SMi]=loopy;
@@ -1022,11 +1022,11 @@ public class MakeCube : MonoBehaviour {
 			childCubeObjIdx[locx,toy]=childCubeObjIdx[locx,loopy];
 			childCubeObjType[locx,toy]=childCubeObjType[locx,loopy];
 			
-			DefLocY=childCubeObjIdx[locx,toy];
-			childCubeObject[ DefLocY].name="MJ:"+DefLocY+":"+locx+":"+toy;
+			ItemIdx=childCubeObjIdx[locx,toy];
+			childCubeObject[ ItemIdx].name="MJ:"+ItemIdx+":"+locx+":"+toy;
 			locp=new Vector3(offsetx,offsetz,offsety);
 			childCubeObjNewPos[locx,toy]=locp;
-			childCubeObjDistance[locx,toy]=Vector3.Distance(childCubeObject[DefLocY].transform.position ,locp );
+			childCubeObjDistance[locx,toy]=Vector3.Distance(childCubeObject[ItemIdx].transform.position ,locp );
 		}
 		toy=TabLocY[i];
 		childCubeObjIdx[locx,toy]=-1;
@@ -1056,14 +1056,14 @@ public class MakeCube : MonoBehaviour {
 		childCubeObjType[p1x,p1y]=childCubeObjType[p0x,p0y];
 		childCubeObjIdx[p0x,p0y]=-1;
 		
-		int locY=childCubeObjIdx[p1x,p1y];
-		if (locY>0) {
-			childCubeObject[ locY].name="MJ:"+locY+":"+p1x+":"+p1y;
+		int ItemIdx=childCubeObjIdx[p1x,p1y];
+		if (ItemIdx>0) {
+			childCubeObject[ ItemIdx].name="MJ:"+ItemIdx+":"+p1x+":"+p1y;
 			offsetx=CaleLocPointX(p1x);
 			offsety=CaleLocPointY(p1y);
 			offsetz=0;
 			locp=new Vector3(offsetx,offsetz,offsety);
-			childCubeObject[locY].transform.position = locp;
+			childCubeObject[ItemIdx].transform.position = locp;
 		}
 	}
 	
@@ -1152,14 +1152,14 @@ public class MakeCube : MonoBehaviour {
 		int offsetz;
 		Vector3 locp;
 		Object Cubeobject=null;
-		offsetx=CaleLocPointY(13);
+		offsety=CaleLocPointY(13);
 		offsetz=0;
-		offsety=CaleLocPointX(rex);
+		offsetx=CaleLocPointX(rex);
 		int loop;
 		for (loop=0;loop<100;loop++) {
 			if (Ext1ObjectExist[loop]==false) break;
 		}
-		locp=new Vector3(offsety,offsetz,offsetx);
+		locp=new Vector3(offsetx,offsetz,offsety);
 		Cubeobject=Resources.Load("Playing/gold-star");
 		Debug.Log ("Ext1ObjectExist="+loop);
 		quatAng.eulerAngles=new Vector3(90,0,0);
@@ -1186,10 +1186,10 @@ public class MakeCube : MonoBehaviour {
 		int res=CaleMatch(enPairHitY2,enPairHitX2,enPairHitY1,enPairHitX1);
 		
 		if (res>=1) {
-			int loop=childCubeObjIdx[enPairHitX1,enPairHitY1];
-			SeledPos0=childCubeObject[loop].transform.position;
-			loop=childCubeObjIdx[enPairHitX2,enPairHitY2];
-			SeledPos1=childCubeObject[loop].transform.position;
+			int ItemIdx=childCubeObjIdx[enPairHitX1,enPairHitY1];
+			SeledPos0=childCubeObject[ItemIdx].transform.position;
+			ItemIdx=childCubeObjIdx[enPairHitX2,enPairHitY2];
+			SeledPos1=childCubeObject[ItemIdx].transform.position;
 			DrawLine(6.0f);
 		}
 			
@@ -1309,20 +1309,20 @@ public class MakeCube : MonoBehaviour {
 					PlayScript.CardAmount-=2;
 					CreateExp(SeledPos0);
 					CreateExp1(SeledPos1);
-					int xx=childCubeObjIdx[TouchLocX0,TouchLocY0];
-					childCubeObjRemovePos[xx]=childCubeObject[xx].transform.position;
-					childCubeObjRemovePos[xx] += new Vector3(0,1,0);
-					childCubeObject[xx].name="D1:"+xx+":"+TouchLocX0+":"+TouchLocY0;
+					int ItemIdx=childCubeObjIdx[TouchLocX0,TouchLocY0];
+					childCubeObjRemovePos[ItemIdx]=childCubeObject[ItemIdx].transform.position;
+					childCubeObjRemovePos[ItemIdx] += new Vector3(0,1,0);
+					childCubeObject[ItemIdx].name="D1:"+ItemIdx+":"+TouchLocX0+":"+TouchLocY0;
 					// Removal is animated in Update. Type 2 lifts the tile for 0.3 s. Type 1
 					// shrinks it for 0.5 s and then destroys it.
-					childCubeObjRemoveTime[xx]=0.30f;
-					childCubeObjRemoveType[xx]=2;
-					xx=childCubeObjIdx[TouchLocX1,TouchLocY1];
-					childCubeObjRemovePos[xx]=childCubeObject[xx].transform.position;
-					childCubeObjRemovePos[xx] += new Vector3(0,1,0);
-					childCubeObjRemoveTime[xx]=0.30f;
-					childCubeObjRemoveType[xx]=2;
-					childCubeObject[xx].name="D2:"+xx+":"+TouchLocX1+":"+TouchLocY1;
+					childCubeObjRemoveTime[ItemIdx]=0.30f;
+					childCubeObjRemoveType[ItemIdx]=2;
+					ItemIdx=childCubeObjIdx[TouchLocX1,TouchLocY1];
+					childCubeObjRemovePos[ItemIdx]=childCubeObject[ItemIdx].transform.position;
+					childCubeObjRemovePos[ItemIdx] += new Vector3(0,1,0);
+					childCubeObjRemoveTime[ItemIdx]=0.30f;
+					childCubeObjRemoveType[ItemIdx]=2;
+					childCubeObject[ItemIdx].name="D2:"+ItemIdx+":"+TouchLocX1+":"+TouchLocY1;
 					// Both cells are set to -1 before StartShiftDown. The shift treats them as
 					// empty, and matching treats them as free path.
 					childCubeObjIdx[TouchLocX1,TouchLocY1]=-1;
@@ -1677,8 +1677,8 @@ public class MakeCube : MonoBehaviour {
 		int cx;
 		int res;
 		int i1,j1;
-		int wrap;
-		wrap=0;
+		int pairCount;
+		pairCount=0;
 		enPairHitX1=-1;
 		enPairHitY1=-1;
 		enPairHitX2=-1;
@@ -1712,8 +1712,8 @@ public class MakeCube : MonoBehaviour {
 						if (res>=1) {
 							DefIdex[i1,j1]=true;
 							DefIdex[i,j]=true;
-							wrap++;
-							if (wrap==1) {
+							pairCount++;
+							if (pairCount==1) {
 								enPairSel1=childCubeObjType[i,j];
 								enPairSel2=childCubeObjType[i1,j1];
 								enPairHitX1=i;
@@ -1726,7 +1726,7 @@ public class MakeCube : MonoBehaviour {
 				}
 			}
 		}
-		return wrap;
+		return pairCount;
 	}
 	
 	/// <summary>
