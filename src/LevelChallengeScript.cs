@@ -281,8 +281,8 @@ public class LevelChallengeScript : MonoBehaviour {
 		Debug.Log("TouchOneProc "+sel);
 		if(sel == 1){
 			// The touched cell's grid row counts up from the bottom (CalePosY grows with y), so it
-			// is flipped to a top-down row. The literal 4 equals DefMaxX.
-			int SelLevelThisPage = (DefMaxY-SelFrameIdxY-1)*4 + SelFrameIdxX;
+			// is flipped to a top-down row.
+			int SelLevelThisPage = (DefMaxY-SelFrameIdxY-1)*DefMaxX + SelFrameIdxX;
 			int sel0 = SelPage*(DefMaxX*DefMaxY) + SelLevelThisPage;
 			Debug.Log("sel locked ??"+ sel0 + " " + RunMaxLevel+" " + SelPage);
 			// Cells past the last level on the final page are ignored, as are locked levels.

@@ -628,7 +628,7 @@ public class MakeCube : MonoBehaviour {
 			DefCode[loop]=TabDefInit[loop];
 		}
 		int count=0;
-		if (CardDefAmount<=4*34) {
+		if (CardDefAmount<=4*MaxCardStyle) {
 			for (loop=0;loop<MaxCardStyle;loop++) {
 				TabDefBuf[count++]=DefCode[loop];
 				TabDefBuf[count++]=DefCode[loop];
@@ -636,7 +636,7 @@ public class MakeCube : MonoBehaviour {
 				TabDefBuf[count++]=DefCode[loop];
 			}
 		} else
-		if (CardDefAmount<=(6*34)) {
+		if (CardDefAmount<=(6*MaxCardStyle)) {
 			for (loop=0;loop<MaxCardStyle;loop++) {
 				TabDefBuf[count++]=DefCode[loop];
 				TabDefBuf[count++]=DefCode[loop];
