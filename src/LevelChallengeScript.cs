@@ -172,14 +172,13 @@ public class LevelChallengeScript : MonoBehaviour {
 		Vector4 MyColor = new Vector4();
 		float ax,ay;
 		ax = CalePosX(resX);
-		ay = CalePosY((float)resY);
+		ay = CalePosY(resY);
 		scale = new Vector3(0.135f, 0.135f, 0.135f);
 		pos = new Vector3(ax, ay, -2.9f);
 		UnityEngine.Object prefab = Resources.Load("Level/LevelOne");
 		childFrameObj[resX,resY] = Instantiate(prefab, pos, quatAng) as GameObject;
 		childFrameObj[resX,resY].transform.localScale = scale;
 		childFrameObj[resX,resY].name = "LevelOne:"+(resLevel);
-		MyColor = new Vector4(0,0,0,0);
 		MyColor = childFrameObj[resX,resY].GetComponent<Renderer>().material.color;
 		// Colour channels are in the 0-1 range, so an alpha of 210 out of 255 is 210/255.
 		MyColor.w = 210.0F/255.0F;
@@ -276,8 +275,7 @@ public class LevelChallengeScript : MonoBehaviour {
 	void TouchOneProc(Vector2 fingerPos)
 	{
 		Vector3 tp = Camera.main.ScreenToWorldPoint(fingerPos);
-		Vector2 tpos = new Vector2(tp.x, tp.y);
-		int sel = GetTouchObjXY(tpos.x,tpos.y);
+		int sel = GetTouchObjXY(tp.x, tp.y);
 		Debug.Log("TouchOneProc "+sel);
 		if(sel == 1){
 			// The touched cell's grid row counts up from the bottom (CalePosY grows with y), so it
@@ -424,8 +422,7 @@ public class LevelChallengeScript : MonoBehaviour {
 		pos = new Vector3(ax, ay, -2.90f);
 		prefab = Resources.Load("Level/level_left");
 		MenuLeftObj = Instantiate(prefab, pos, quatAng) as GameObject;
-		Vector4 MyColor = new Vector4(0,0,0,0);
-		MyColor = MenuLeftObj.GetComponent<Renderer>().material.color;
+		Vector4 MyColor = MenuLeftObj.GetComponent<Renderer>().material.color;
 		MyColor.w = 0.7f;
 		MenuLeftObj.GetComponent<Renderer>().material.color = MyColor;
 
@@ -433,7 +430,6 @@ public class LevelChallengeScript : MonoBehaviour {
 		pos = new Vector3(ax, ay, -2.90f);
 		prefab = Resources.Load("Level/level_right");
 		MenuRightObj = Instantiate(prefab, pos, quatAng) as GameObject;
-		MyColor = new Vector4(0,0,0,0);
 		MyColor = MenuRightObj.GetComponent<Renderer>().material.color;
 		MyColor.w = 0.7f;
 		MenuRightObj.GetComponent<Renderer>().material.color = MyColor;
@@ -444,7 +440,6 @@ public class LevelChallengeScript : MonoBehaviour {
 		pos = new Vector3(ax, ay, -2.90f);
 		prefab = Resources.Load("Level/level_home1");
 		MenuHomeObj = Instantiate(prefab, pos, quatAng) as GameObject;
-		MyColor = new Vector4(0,0,0,0);
 		MyColor = MenuHomeObj.GetComponent<Renderer>().material.color;
 		MyColor.w = 0.6f;
 		MenuHomeObj.GetComponent<Renderer>().material.color = MyColor;
@@ -456,7 +451,7 @@ public class LevelChallengeScript : MonoBehaviour {
 		float em = FrameWidth;
 		// The grid is centred on 0: with 4 columns of width 1.2, column 0 maps to (0-2)*1.2+0.6 =
 		// -1.8 and column 3 to 1.8.
-		pp = (float)x-(DefMaxX/2.0f);
+		pp = x-(DefMaxX/2.0f);
 		pp = pp*em + em*0.5f;
 		return pp;
 	}
@@ -465,7 +460,7 @@ public class LevelChallengeScript : MonoBehaviour {
 	{
 		float pp;
 		float em = FrameHeight;
-		pp = (float)y-(DefMaxY/2.0f);
+		pp = y-(DefMaxY/2.0f);
 		// Rows use an offset of 1.05 frame heights rather than 0.5: with 5 rows of height 1, row 0
 		// maps to -2.5+1.05 = -1.45.
 		pp = pp*em + em*1.05f;

@@ -73,11 +73,11 @@ public class LevelMessScript : MonoBehaviour {
 		val = str.Substring(idx+1);
 		int nn = 0;
 		if (val.Length >= 3){
-			nn = (int)((val[0]-'0')*100+(val[1]-'0')*10 + val[2]-'0');
+			nn = (val[0]-'0')*100+(val[1]-'0')*10 + val[2]-'0';
 		}else if (val.Length >= 2){
-			nn = (int)((val[0]-'0')*10+(val[1]-'0'));
+			nn = (val[0]-'0')*10+(val[1]-'0');
 		}else if (val.Length >= 1){
-			nn = (int)(val[0]-'0');
+			nn = val[0]-'0';
 		}
 		return(nn);
 	}

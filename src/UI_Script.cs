@@ -49,9 +49,9 @@ public class UI_Script : MonoBehaviour
     void Start()
     {
         RateHW = Screen.width / Screen.height;	        // ハードの横縦比
-        // The float cast avoids integer division. For example, a 720-pixel-wide screen gives
-        // 0.667, and every size and offset below is a reference value times this.
-        ScaleRateX = (float)Screen.width / 1080.0f;	    // 参照座標対比
+        // For example, a 720-pixel-wide screen gives 0.667, and every size and offset below is a
+        // reference value times this.
+        ScaleRateX = Screen.width / 1080.0f;	    // 参照座標対比
 
         UiTextLevelStr = string.Empty;		// レベル
         UiTextTilesStr = string.Empty;		// 残りタイル数
