@@ -926,12 +926,10 @@ public class MakeCube : MonoBehaviour {
 				// With flag true the tiles are snapped into place, as for the first deal. With
 				// flag false they keep their old positions and slide there through MoveRandom.
 				if (flag) {
-					Vector3 toVct=new Vector3(-90,180,0);
-					childCubeObject[wrapCount].transform.eulerAngles=toVct;
+					childCubeObject[wrapCount].transform.eulerAngles=new Vector3(-90,180,0);
 					childCubeObject[wrapCount].transform.position = childCubeObjNewPos[loopx,loopy];
 				} else {
-					Vector3 toVct=new Vector3(-90,180,0);
-					childCubeObject[wrapCount].transform.eulerAngles=toVct;
+					childCubeObject[wrapCount].transform.eulerAngles=new Vector3(-90,180,0);
 				}
 			}
 		}
@@ -1266,10 +1264,10 @@ public class MakeCube : MonoBehaviour {
 		int NewSelFlag;
 		GameObject toGameObject=GameObject.Find(str);
 		Vector3 locp=toGameObject.transform.position;
-		Vector3 tToVct=toGameObject.transform.eulerAngles;
+		Vector3 toVct=toGameObject.transform.eulerAngles;
 		// Taps are ignored while the tile's X angle is between 80 and 100.
-		if ((tToVct.x >=80) &&(tToVct.x <=100)) {
-			Debug.Log("Seled Obj is back "+str+" "+tToVct);
+		if ((toVct.x >=80) &&(toVct.x <=100)) {
+			Debug.Log("Seled Obj is back "+str+" "+toVct);
 			return;
 		}
 		GetTouchedIndexXY(str);
